@@ -1,5 +1,4 @@
 using UnityEngine;
-using UnityEngine.SocialPlatforms.Impl;
 
 /// <summary>
 /// Index 1 plays a sound and 0 stops it; any other index only runs the random pitch or start-time

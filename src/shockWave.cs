@@ -1,5 +1,4 @@
 using UnityEngine;
-using UnityEngine.UIElements;
 
 /// <summary>
 /// Expanding blast that shakes the camera and changes the sound when it reaches the main camera.
