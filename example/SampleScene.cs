@@ -54,7 +54,7 @@ public static class SampleScene
             for (int i = 0; i < kinds.Length; i++)
             {
                 var label = Child(editor.transform, $"{kinds[i]}_TM_{panel}").AddComponent<TextMeshProUGUI>();
-                label.text = start[i].ToString("#,##0");
+                label.text = start[i].ToString(i == 1 ? "#,##0.##" : "#,##0");
                 Set(editor, $"{kinds[i]}_TM_{panel}", label);
 
                 var slider = Child(sliders.transform, $"{kinds[i]}Slider_{panel}").AddComponent<Slider>();

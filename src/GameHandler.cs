@@ -168,6 +168,10 @@ public class GameHandler : MonoBehaviour
 
     public void StartAttack()
     {
+        if (createdAirplaneXL == null || createdAirplaneS == null)
+        {
+            return;
+        }
 
         // Each plane targets the other; this must happen before isReady, because FixedUpdate reads
         // the target.
@@ -198,6 +202,11 @@ public class GameHandler : MonoBehaviour
 
     public void SetAirplaneValues(int index)
     {
+        if (createdAirplaneXL == null || createdAirplaneS == null)
+        {
+            return;
+        }
+
         if(index == 0)
         {
             createdAirplaneXL.transform.position = new Vector3

@@ -61,15 +61,14 @@ public class MechanicsEditor : MonoBehaviour
     public void SpeedSlider_1(float speedSlider_1)
     {
         speed_val_1 = speedSlider_1;
-        // The format "#,##0" rounds to a whole number with thousands separators, so a turn rate of
-        // 0.5 shows as 0 or 1 while the float keeps 0.5.
+        // The format "#,##0" rounds to a whole number with thousands separators.
         speed_TM_1.text = speed_val_1.ToString("#,##0");
     }
 
     public void RotationSpeedSlider_1(float rotationSpeedSlider_1)
     {
         rotationSpeed_val_1 = rotationSpeedSlider_1;
-        rotationSpeed_TM_1.text = rotationSpeed_val_1.ToString("#,##0");
+        rotationSpeed_TM_1.text = rotationSpeed_val_1.ToString("#,##0.##");
     }
 
     public void ForceSlider_1(float forceSlider_1)
@@ -99,7 +98,7 @@ public class MechanicsEditor : MonoBehaviour
     public void RotationSpeedSlider_2(float rotationSpeedSlider_2)
     {
         rotationSpeed_val_2 = rotationSpeedSlider_2;
-        rotationSpeed_TM_2.text = rotationSpeed_val_2.ToString("#,##0");
+        rotationSpeed_TM_2.text = rotationSpeed_val_2.ToString("#,##0.##");
     }
 
     public void ForceSlider_2(float forceSlider_2)

@@ -65,6 +65,9 @@ public class SceneTests
         Assert.Equal(1234.4f, editor.speed_val_1);
         Assert.Equal("1,234", GameObject.Find("speed_TM_1").GetComponent<TextMeshProUGUI>().text);
         Assert.Equal(1234.4f, XL.speed);
+        Slider(1, 1).value = 0.75f;
+        Slider(2, 1).value = 2.25f;
+        Assert.Equal(("0.75", "2.25"), (GameObject.Find("rotationSpeed_TM_1").GetComponent<TextMeshProUGUI>().text, GameObject.Find("rotationSpeed_TM_2").GetComponent<TextMeshProUGUI>().text));
         Assert.Equal(10, S.speed);
 
         Slider(2, 3).value = 12;
@@ -173,6 +176,8 @@ public class SceneTests
         handler.DestroyAirplane();
         Assert.True(handler.createdAirplaneXL == null && handler.createdAirplaneS == null);
         Assert.False(SampleScene.ShockWave.activeSelf);
+        Assert.False(Playing("Airplane_SFX"));
+        handler.StartAttack();
         Assert.False(Playing("Airplane_SFX"));
 
         Object.FindObjectOfType<SoundEffects>().Play_Airplane_SFX(1);
