@@ -65,10 +65,10 @@ public class SceneTests
         Assert.Equal(1234.4f, editor.speed_val_1);
         Assert.Equal("1,234", GameObject.Find("speed_TM_1").GetComponent<TextMeshProUGUI>().text);
         Assert.Equal(1234.4f, XL.speed);
+        Assert.Equal(10, S.speed);
         Slider(1, 1).value = 0.75f;
         Slider(2, 1).value = 2.25f;
         Assert.Equal(("0.75", "2.25"), (GameObject.Find("rotationSpeed_TM_1").GetComponent<TextMeshProUGUI>().text, GameObject.Find("rotationSpeed_TM_2").GetComponent<TextMeshProUGUI>().text));
-        Assert.Equal(10, S.speed);
 
         Slider(2, 3).value = 12;
         Slider(2, 4).value = 0;
