@@ -36,7 +36,7 @@ public class AirplaneFly : MonoBehaviour
 
     void Start()
     {
-        GetplaneObjects();
+        GetPlaneObjects();
         rb = GetComponent<Rigidbody>();
     }
 
@@ -50,7 +50,7 @@ public class AirplaneFly : MonoBehaviour
         contrailEffects.SetActive(false);
     }
 
-    void GetplaneObjects()
+    void GetPlaneObjects()
     {
         // Counts the transforms under plane, which includes plane itself; the part loop relies on
         // this count lining up with the root's list below.
@@ -69,19 +69,19 @@ public class AirplaneFly : MonoBehaviour
             // length, so a speed of 10 at a 0.02 step gives a velocity of 0.2.
             rb.velocity = transform.forward * speed * Time.deltaTime;
 
-            RotateRocket();
+            RotateTowardsTarget();
         }
     }
 
-    void RotateRocket()
+    void RotateTowardsTarget()
     {
         // Target is read every step, so it must be set before isReady is true, as StartAttack
         // does.
-        Quaternion rqRot = Quaternion.LookRotation(target.transform.position - transform.position);
+        Quaternion targetRotation = Quaternion.LookRotation(target.transform.position - transform.position);
 
         // RotateTowards caps the turn at rotateSpeed * deltaTime degrees per step, so small values
         // give wide arcs.
-        rb.MoveRotation(Quaternion.RotateTowards(transform.rotation, rqRot, rotateSpeed * Time.deltaTime));
+        rb.MoveRotation(Quaternion.RotateTowards(transform.rotation, targetRotation, rotateSpeed * Time.deltaTime));
     }
 
     private void OnCollisionEnter(Collision col)
@@ -101,7 +101,7 @@ public class AirplaneFly : MonoBehaviour
             Destroy(gameObject.GetComponent<BoxCollider>());
 
             
-            SepartePlaneParts();
+            SeparatePlaneParts();
 
             if (isHuge)
             {
@@ -116,7 +116,7 @@ public class AirplaneFly : MonoBehaviour
         }
     }
 
-    void SepartePlaneParts()
+    void SeparatePlaneParts()
     {
         // The root and first child are cleared so the loop, starting at 2, leaves them without
         // fire or physics.
@@ -126,8 +126,8 @@ public class AirplaneFly : MonoBehaviour
 
         // The last part gets a looping 3D flame sound; spatialBlend 1 makes it fade with distance
         // from the listener.
-        var cmp = planeParts[planePartsCount - 1].AddComponent<AudioSource>();
-        cmp.clip = falme_SFX;
+        var flameSound = planeParts[planePartsCount - 1].AddComponent<AudioSource>();
+        flameSound.clip = falme_SFX;
 
         planeParts[planePartsCount - 1].GetComponent<AudioSource>().Play();
         planeParts[planePartsCount - 1].GetComponent<AudioSource>().spatialBlend = 1;
@@ -137,32 +137,32 @@ public class AirplaneFly : MonoBehaviour
         // reads one more entry of planeParts.
         for (int i = 2; i <= planePartsCount; i++)
         {
-            GameObject vzFire = Instantiate(flame_PS);
-            GameObject vzSmoke = Instantiate(smoke_PS);
+            GameObject fire = Instantiate(flame_PS);
+            GameObject smoke = Instantiate(smoke_PS);
 
-            vzFire.transform.parent = planeParts[i];
-            vzSmoke.transform.parent = planeParts[i];
+            fire.transform.parent = planeParts[i];
+            smoke.transform.parent = planeParts[i];
 
             // The last four indices in the loop get larger fire and smoke, e.g. 12 to 15 when the
             // count is 15.
             if (i >= planePartsCount - 3 && i <= planePartsCount)
             {
-                vzFire.transform.localScale = new Vector3(5f, 5f, 5f);
-                vzSmoke.transform.localScale = new Vector3(3f, 3f, 3f);
+                fire.transform.localScale = new Vector3(5f, 5f, 5f);
+                smoke.transform.localScale = new Vector3(3f, 3f, 3f);
             }
             else
             {
-                vzFire.transform.localScale = new Vector3(1f, 1f, 1f);
-                vzSmoke.transform.localScale = new Vector3(1f, 1f, 1f);
+                fire.transform.localScale = new Vector3(1f, 1f, 1f);
+                smoke.transform.localScale = new Vector3(1f, 1f, 1f);
             }
 
-            vzFire.transform.position = planeParts[i].position;
-            vzSmoke.transform.position = planeParts[i].position;
+            fire.transform.position = planeParts[i].position;
+            smoke.transform.position = planeParts[i].position;
 
             // Identity rotation keeps flames and smoke pointing up in world space whatever way the
             // part is tilted.
-            vzFire.transform.rotation = Quaternion.identity;
-            vzSmoke.transform.rotation = Quaternion.identity;
+            fire.transform.rotation = Quaternion.identity;
+            smoke.transform.rotation = Quaternion.identity;
 
             var addRigidbody = planeParts[i].AddComponent<Rigidbody>();
             var addCollider = planeParts[i].AddComponent<BoxCollider>();
