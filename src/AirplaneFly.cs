@@ -152,8 +152,8 @@ public class AirplaneFly : MonoBehaviour
             }
             else
             {
-                fire.transform.localScale = new Vector3(1f, 1f, 1f);
-                smoke.transform.localScale = new Vector3(1f, 1f, 1f);
+                fire.transform.localScale = Vector3.one;
+                smoke.transform.localScale = Vector3.one;
             }
 
             fire.transform.position = planeParts[i].position;
@@ -164,8 +164,8 @@ public class AirplaneFly : MonoBehaviour
             fire.transform.rotation = Quaternion.identity;
             smoke.transform.rotation = Quaternion.identity;
 
-            var addRigidbody = planeParts[i].AddComponent<Rigidbody>();
-            var addCollider = planeParts[i].AddComponent<BoxCollider>();
+            planeParts[i].AddComponent<Rigidbody>();
+            planeParts[i].AddComponent<BoxCollider>();
 
             // Continuous detection keeps fast-flung pieces from passing through thin colliders.
             planeParts[i].GetComponent<Rigidbody>().collisionDetectionMode = CollisionDetectionMode.Continuous;
