@@ -17,11 +17,7 @@ public class GameHandler : MonoBehaviour
 
 
     [Header("Instances")]
-    [SerializeField] private GameObject airplaneXL;
-    [Header("Instances")]
-    [SerializeField] private GameObject airplaneS;
-    [Header("Instances")]
-    [SerializeField] private GameObject shockWave_EFCT;
+    [SerializeField] private GameObject airplaneXL, airplaneS, shockWave_EFCT;
 
     [SerializeField] private MechanicsEditor mechanicsEditor;
     [SerializeField] private SoundEffects soundEffects;
@@ -69,8 +65,8 @@ public class GameHandler : MonoBehaviour
 
         for (int i = 0; i < sliders_obj_1.transform.childCount; i++)
         {
-            sliders_trs_1[i] = sliders_obj_1.transform.GetChild(i).transform;
-            sliders_trs_2[i] = sliders_obj_2.transform.GetChild(i).transform;
+            sliders_trs_1[i] = sliders_obj_1.transform.GetChild(i);
+            sliders_trs_2[i] = sliders_obj_2.transform.GetChild(i);
         }
     }
 
@@ -86,8 +82,8 @@ public class GameHandler : MonoBehaviour
             int min2 = (int)sliders_trs_2[i].GetComponent<Slider>().minValue;
             int max2 = (int)sliders_trs_2[i].GetComponent<Slider>().maxValue;
 
-            sliders_trs_1[i].GetComponent<Slider>().value = (int)Random.Range(min1, max1);
-            sliders_trs_2[i].GetComponent<Slider>().value = (int)Random.Range(min2, max2);
+            sliders_trs_1[i].GetComponent<Slider>().value = Random.Range(min1, max1);
+            sliders_trs_2[i].GetComponent<Slider>().value = Random.Range(min2, max2);
         }
     }
 
