@@ -68,7 +68,8 @@ public class SceneTests
         Assert.Equal(10, S.speed);
         Slider(1, 1).value = 0.75f;
         Slider(2, 1).value = 2.25f;
-        Assert.Equal(("0.75", "2.25"), (GameObject.Find("rotationSpeed_TM_1").GetComponent<TextMeshProUGUI>().text, GameObject.Find("rotationSpeed_TM_2").GetComponent<TextMeshProUGUI>().text));
+        Assert.Equal("0.75", GameObject.Find("rotationSpeed_TM_1").GetComponent<TextMeshProUGUI>().text);
+        Assert.Equal("2.25", GameObject.Find("rotationSpeed_TM_2").GetComponent<TextMeshProUGUI>().text);
 
         Slider(2, 3).value = 12;
         Slider(2, 4).value = 0;
